@@ -1,0 +1,18 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class setAudioRandom : MonoBehaviour
+{
+    AudioSource aSrc;
+    void Start()
+    {
+        aSrc = GetComponent<AudioSource>();
+    }
+
+    IEnumerator randomSoundTimer(float randomTime)
+    {
+        yield return new WaitForSeconds(randomTime);
+        StartCoroutine(randomSoundTimer(Random.Range(20f, 120f)));
+    }
+}
