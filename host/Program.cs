@@ -48,9 +48,9 @@ public static class Host
         string rest = words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : null;
         switch (words[0])
         {
-            case "press": Hold(Key(words[1]), 1); break;
-            case "hold": Hold(Key(words[1]), (int)Math.Round(Number(words[2]) * 60f)); break;
-            case "click": Hold(KeyCode.Mouse0, 1); break;
+            case "press": Hold(words[1], 1); break;
+            case "hold": Hold(words[1], (int)Math.Round(Number(words[2]) * 60f)); break;
+            case "click": Hold("Mouse0", 1); break;
             case "mouse": Input.SetMouseMove(Number(words[1]), Number(words[2]), 0f); Frames(1); break;
             case "scroll": Input.SetMouseMove(0f, 0f, Number(words[1])); Frames(1); break;
             case "point": Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0f); Frames(1); break;
@@ -73,12 +73,13 @@ public static class Host
         return Enum.Parse<KeyCode>(name, true);
     }
 
-    /// <summary>Holds a key for a number of frames, then releases it for one.</summary>
-    static void Hold(KeyCode key, int frames)
+    /// <summary>Holds a key, or keys joined by '+' (Shift+W), for a number of frames, then releases them for one.</summary>
+    static void Hold(string keys, int frames)
     {
-        Input.SetKey(key, true);
+        string[] names = keys.Length > 1 ? keys.Split('+') : new[] { keys };
+        foreach (string name in names) Input.SetKey(Key(name), true);
         Frames(Math.Max(1, frames));
-        Input.SetKey(key, false);
+        foreach (string name in names) Input.SetKey(Key(name), false);
         Frames(1);
     }
 

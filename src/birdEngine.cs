@@ -77,8 +77,8 @@ public class birdEngine : MonoBehaviour
     IEnumerator hellClips()
     {
         transform.position = new Vector3(Random.Range(-80, 250), Random.Range(10f, 15f), Random.Range(250, -140));
-        // Yields 2, 3 or 4, so the hellClip6 branch below is never reached.
-        _random = Random.Range(2, 5);
+        // Yields 2 to 5, one value for each hell clip below.
+        _random = Random.Range(2, 6);
         if (_random == 2) 
         {
             aSource.PlayOneShot(hellClip2,5f);

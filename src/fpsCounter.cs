@@ -37,8 +37,7 @@ public class fpsCounter : MonoBehaviour
         }
         if (Input.GetKey(KeyCode.Alpha9))
         {
-            // Key 9 selects quality index 3, not 2.
-            QualitySettings.SetQualityLevel(3);
+            QualitySettings.SetQualityLevel(2);
         }
     }
 }

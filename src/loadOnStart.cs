@@ -10,7 +10,7 @@ public class loadOnStart : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        StartCoroutine("check");
     }
 
     /// <summary>

@@ -413,7 +413,7 @@ public class loadSave : MonoBehaviour
                 customData.health_ = healthScript.healthF;
                 customData.days = tM.day;
                 customData.drunkLevel_ = dC.drunkLevel;
-                customData.timePlayed_ = tM.t;
+                customData.timePlayed_ = sM.t;
                 customData.distanceTravelled_ = sM.totalDistance;
                 customData.timesDied_ = healthScript.deaths;
                 customData.loadOnStart = loadOnStart;
@@ -433,7 +433,7 @@ public class loadSave : MonoBehaviour
                 customData0.health_ = healthScript.healthF;
                 customData0.days = tM.day;
                 customData0.drunkLevel_ = dC.drunkLevel;
-                customData0.timePlayed_ = tM.t;
+                customData0.timePlayed_ = sM.t;
                 customData0.distanceTravelled_ = sM.totalDistance;
                 customData0.timesDied_ = healthScript.deaths;
                 customData0.loadOnStart = loadOnStart;
@@ -452,7 +452,7 @@ public class loadSave : MonoBehaviour
                 customData1.health_ = healthScript.healthF;
                 customData1.days = tM.day;
                 customData1.drunkLevel_ = dC.drunkLevel;
-                customData1.timePlayed_ = tM.t;
+                customData1.timePlayed_ = sM.t;
                 customData1.distanceTravelled_ = sM.totalDistance;
                 customData1.timesDied_ = healthScript.deaths;
                 customData1.loadOnStart = loadOnStart;
@@ -471,7 +471,7 @@ public class loadSave : MonoBehaviour
                 customData2.health_ = healthScript.healthF;
                 customData2.days = tM.day;
                 customData2.drunkLevel_ = dC.drunkLevel;
-                customData2.timePlayed_ = tM.t;
+                customData2.timePlayed_ = sM.t;
                 customData2.distanceTravelled_ = sM.totalDistance;
                 customData2.timesDied_ = healthScript.deaths;
                 customData2.loadOnStart = loadOnStart;

@@ -142,7 +142,7 @@ public class rayCast : MonoBehaviour
                     isCrosshairActive = true;
                     doOnce = true;
 
-                    if (Input.GetMouseButton(0) && canPunch)
+                    if (Input.GetMouseButton(0))
                     {
                         hitRigid.AddRelativeForce(0, 0, -500);
 

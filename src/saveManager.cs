@@ -41,14 +41,14 @@ public static class saveManagerManager
 {
     public static bool save(string saveName,object saveData)
     {
-        BinaryFormatter formatter = new BinaryFormatter();
+        BinaryFormatter formatter = GetBinaryFormatter();
 
         if(!Directory.Exists(Application.persistentDataPath + "/zenmeria.penisDentSaves"))
         {
-            Directory.CreateDirectory(Application.persistentDataPath + "/zenmeria.penisDentSaves" + saveName + ".save");
+            Directory.CreateDirectory(Application.persistentDataPath + "/zenmeria.penisDentSaves");
         }
 
-        FileStream file = File.Create(Application.persistentDataPath + "/zenmeria.penisDentSaves");
+        FileStream file = File.Create(Application.persistentDataPath + "/zenmeria.penisDentSaves/" + saveName + ".save");
 
 
         formatter.Serialize(file, saveData);
@@ -65,7 +65,7 @@ public static class saveManagerManager
             return null;
         }
 
-        BinaryFormatter formatter = new BinaryFormatter();
+        BinaryFormatter formatter = GetBinaryFormatter();
 
         FileStream file=new FileStream(path,FileMode.Open);
 

@@ -8,11 +8,13 @@ public class setAudioRandom : MonoBehaviour
     void Start()
     {
         aSrc = GetComponent<AudioSource>();
+        StartCoroutine(randomSoundTimer(Random.Range(20f, 120f)));
     }
 
     IEnumerator randomSoundTimer(float randomTime)
     {
         yield return new WaitForSeconds(randomTime);
+        aSrc.Play();
         StartCoroutine(randomSoundTimer(Random.Range(20f, 120f)));
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,6 +19,10 @@ public abstract class GameTest : IDisposable
         Application.persistentDataPath = saves;
         Application.quitRequested = false;
         Time.timeScale = 1f;
+        Screen.SetResolution(1920, 1080, true);
+        QualitySettings.SetQualityLevel(2);
+        UnityEngine.Random.InitState(1);
+        foreach (KeyCode key in Enum.GetValues(typeof(KeyCode))) Input.SetKey(key, false);
         Host.Start();
     }
 
@@ -34,4 +39,11 @@ public abstract class GameTest : IDisposable
     }
 
     protected static T Get<T>(string objectName) => Host.FindAny(objectName).GetComponent<T>();
+
+    protected static int Count(string objectName) =>
+        System.Array.FindAll(SceneManager.GetActiveScene().GetRootGameObjects(), o => o.name == objectName).Length;
+
+    protected static string Scene => SceneManager.GetActiveScene().name;
+
+    protected bool Saved(string identifier) => File.Exists(Path.Combine(saves, identifier));
 }

@@ -36,6 +36,7 @@ namespace UnityEngine
         {
             var map = new Dictionary<object, object>();
             GameObject clone = original.CloneInto(Engine.activeScene, null, map);
+            clone.name = original.name + "(Clone)";
             foreach (var c in clone.AllComponents()) RemapFields(c, map);
             clone.transform.position = position;
             clone.transform.rotation = rotation;
