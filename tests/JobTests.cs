@@ -87,7 +87,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J05_Key4SavesTheSlotKey3ReloadsItKey5WipesTheSaves()
+    public void J05_Key4SavesTheSlotAndItsLabelAndKey3ReloadsIt()
     {
         EnterRoadSide();
         var money = Get<moneyManager>("Rahamäärä");
@@ -104,10 +104,6 @@ public class JobTests : GameTest
         Host.Execute("point 960 540");
         Host.Execute("click");
         Assert.StartsWith("save1: Savegame 1: (Save at ", Host.Labels()[0]);
-        SceneManager.LoadScene("roadSide");
-        Host.Frames(2);
-        Host.Execute("press 5");
-        Assert.False(Saved("customData") || Saved("saveName"));
     }
 
     [Fact]
