@@ -83,17 +83,25 @@ public static class Host
         Frames(1);
     }
 
+    /// <summary>Every object of the active scene, inactive ones too, each before its children.</summary>
+    static IEnumerable<Transform> All()
+    {
+        foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects())
+            foreach (var t in Below(root.transform)) yield return t;
+    }
+
+    static IEnumerable<Transform> Below(Transform t)
+    {
+        yield return t;
+        for (int i = 0; i < t.childCount; i++)
+            foreach (var child in Below(t.GetChild(i))) yield return child;
+    }
+
     /// <summary>An object of the active scene by exact name, inactive ones too.</summary>
     public static GameObject FindAny(string name)
     {
-        var open = new Stack<Transform>();
-        foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects()) open.Push(root.transform);
-        while (open.Count > 0)
-        {
-            Transform t = open.Pop();
+        foreach (var t in All())
             if (t.name == name) return t.gameObject;
-            for (int i = 0; i < t.childCount; i++) open.Push(t.GetChild(i));
-        }
         return null;
     }
 
@@ -136,15 +144,12 @@ public static class Host
     public static List<string> Labels()
     {
         var labels = new List<string>();
-        var open = new List<Transform>();
-        foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects()) open.Add(root.transform);
-        for (int i = 0; i < open.Count; i++)
+        foreach (var t in All())
         {
-            Transform t = open[i];
-            if (!t.gameObject.activeInHierarchy || t.GetComponent<Canvas>() is Canvas canvas && !canvas.enabled) continue;
             var text = t.GetComponent<TextMeshProUGUI>();
-            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) labels.Add(t.name + ": " + text.text);
-            for (int j = 0; j < t.childCount; j++) open.Add(t.GetChild(j));
+            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text) && t.gameObject.activeInHierarchy
+                && t.GetComponentInParent<Canvas>()?.enabled != false)
+                labels.Add(t.name + ": " + text.text);
         }
         return labels;
     }

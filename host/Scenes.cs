@@ -58,7 +58,7 @@ public static class Scenes
     static void Ground() => Solid("ground", 0f, -0.5f, 0f, 400f, 1f, 400f).layer = groundLayer;
 
     /// <summary>The shared menus: pause, settings, display settings, stats, and the FPS counter.</summary>
-    static menuControls Menus(GameObject playerCam, timeManager tm)
+    static menuControls Menus(GameObject playerCam, timeManager tm, health health = null)
     {
         var canvas = Obj("menuCanvas");
         canvas.AddComponent<Canvas>();
@@ -68,10 +68,19 @@ public static class Scenes
         var confirm = Obj("confirm", display.transform);
         var stats = Obj("stats", Obj("statsCanvas").transform);
         foreach (var panel in new[] { menu, settings, display, confirm, stats }) panel.SetActive(false);
-        Label("timePlayed", stats.transform);
-        Label("distanceTravelled", stats.transform);
-        Label("timesDied", stats.transform);
+        var timePlayed = Label("timePlayed", stats.transform);
+        var distanceTravelled = Label("distanceTravelled", stats.transform);
+        var timesDied = Label("timesDied", stats.transform);
         Label("sessionTime", stats.transform).gameObject.AddComponent<stats>();
+        if (health != null)
+        {
+            var statsManager = stats.transform.parent.gameObject.AddComponent<statsManager>();
+            statsManager.player = health.transform;
+            statsManager.health_ = health;
+            statsManager.timeTxt = timePlayed;
+            statsManager.distanceTravelled = distanceTravelled;
+            statsManager.timesDied = timesDied;
+        }
 
         var mc = Obj("menuControl").AddComponent<menuControls>();
         mc.menu = menu;
@@ -136,6 +145,7 @@ public static class Scenes
         public TextMeshProUGUI money, clock;
         public rayCast rc;
         public health health;
+        public drunkController drunk;
         public Material drunkMat = new Material { name = "drunk" };
         public menuControls menus;
     }
@@ -225,14 +235,7 @@ public static class Scenes
         look3rd.overlayCam = overlayCam.transform;
         look3rd.speed_ = 0.1f;
 
-        p.menus = Menus(p.playerCam, tm);
-        var statsManager = GameObject.Find("statsCanvas").AddComponent<statsManager>();
-        statsManager.player = p.player.transform;
-        statsManager.health_ = p.health;
-        var statLabels = GameObject.Find("statsCanvas").transform.GetChild(0);
-        statsManager.timeTxt = statLabels.GetChild(0).GetComponent<TextMeshProUGUI>();
-        statsManager.distanceTravelled = statLabels.GetChild(1).GetComponent<TextMeshProUGUI>();
-        statsManager.timesDied = statLabels.GetChild(2).GetComponent<TextMeshProUGUI>();
+        p.menus = Menus(p.playerCam, tm, p.health);
 
         Drink("150%", 2f, 0f);
         Drink("5.5%", 1.7f, -1.7f);
@@ -260,6 +263,7 @@ public static class Scenes
         dc.rc = p.rc;
         dc.speed_ = 0.1f;
         dc.drunkLevel = drunkLevel;
+        p.drunk = dc;
         Set(p.rc, "dController", dc);
         p.driverCam.GetComponent<mouseLook3rdPerson>().dC = dc;
         return dc;
@@ -286,9 +290,9 @@ public static class Scenes
     {
         var ls = essential.AddComponent<loadSave>();
         ls.mM = p.money.GetComponent<moneyManager>();
-        ls.dC = GameObject.Find("essential").GetComponent<drunkController>() ?? p.player.GetComponent<drunkController>();
+        ls.dC = p.drunk;
         ls.tM = tm;
-        ls.sM = GameObject.Find("statsCanvas").GetComponent<statsManager>();
+        ls.sM = p.menus.statsCanvas.GetComponentInParent<statsManager>();
         ls.healthScript = p.health;
         ls.player = p.player;
         ls.carMain = p.car;

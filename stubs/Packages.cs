@@ -18,32 +18,33 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
-        static string pending;
+        static readonly Dictionary<string, (string name, Action build)> builders =
+            new Dictionary<string, (string name, Action build)>(StringComparer.OrdinalIgnoreCase);
+        static (string name, Action build)? pending;
 
         /// <summary>Stand-in only: the host registers the builder of each scene the code loads by name.</summary>
-        public static void RegisterScene(string name, Action build) => builders[name] = build;
+        public static void RegisterScene(string name, Action build) => builders[name] = (name, build);
 
         public static Scene GetActiveScene() => new Scene { data = Engine.activeScene };
 
         /// <summary>Acts at the end of the frame; names match case-insensitively.</summary>
         public static void LoadScene(string sceneName)
         {
-            if (!builders.ContainsKey(sceneName))
+            if (!builders.TryGetValue(sceneName, out var scene))
             {
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
                 return;
             }
-            pending = sceneName;
+            pending = scene;
         }
 
+        /// <summary>The active name becomes the registered one.</summary>
         internal static void LoadPending()
         {
             if (pending == null) return;
-            string name = pending;
+            var scene = pending.Value;
             pending = null;
-            foreach (var entry in builders)
-                if (string.Equals(entry.Key, name, StringComparison.OrdinalIgnoreCase)) Engine.SwitchScene(entry.Key, entry.Value);
+            Engine.SwitchScene(scene.name, scene.build);
         }
     }
 }

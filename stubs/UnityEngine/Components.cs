@@ -10,20 +10,30 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public float farClipPlane = 1000f;
 
+        /// <summary>The enabled cameras on active objects of the active scene.</summary>
+        internal static IEnumerable<Camera> active
+        {
+            get
+            {
+                foreach (var c in Engine.activeScene.components.ToArray())
+                    if (c is Camera cam && !c.destroyed && cam.enabled && cam.gameObject.activeInHierarchy) yield return cam;
+            }
+        }
+
         /// <summary>The first active camera tagged "MainCamera".</summary>
         public static Camera main
         {
             get
             {
-                foreach (var c in Engine.activeScene.components)
-                    if (c is Camera cam && !c.destroyed && cam.enabled && cam.gameObject.activeInHierarchy && cam.CompareTag("MainCamera")) return cam;
+                foreach (var cam in active)
+                    if (cam.CompareTag("MainCamera")) return cam;
                 return null;
             }
         }
 
         public Ray ScreenPointToRay(Vector3 pos)
         {
-            float tan = Mathf.Sin(fieldOfView * Mathf.PI / 360f) / (float)System.Math.Cos(fieldOfView * Mathf.PI / 360f);
+            float tan = (float)System.Math.Tan(fieldOfView * Mathf.PI / 360f);
             float x = (pos.x / Screen.width * 2f - 1f) * tan * Screen.width / Screen.height;
             float y = (pos.y / Screen.height * 2f - 1f) * tan;
             return new Ray(transform.position, transform.rotation * new Vector3(x, y, 1f));
@@ -42,9 +52,8 @@ namespace UnityEngine
         {
             get
             {
-                foreach (var c in Engine.activeScene.components)
+                foreach (var cam in Camera.active)
                 {
-                    if (!(c is Camera cam) || c.destroyed || !cam.enabled || !cam.gameObject.activeInHierarchy) continue;
                     Vector3 d = transform.position - cam.transform.position;
                     if (Vector3.Dot(d, cam.transform.forward) > 0f && d.magnitude <= cam.farClipPlane) return true;
                 }

@@ -195,7 +195,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo m = Engine.FindMethod(GetType(), methodName);
+            MethodInfo m = Engine.FindMethod(GetType(), methodName, 0);
             if (m == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");

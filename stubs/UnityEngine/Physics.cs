@@ -139,12 +139,14 @@ namespace UnityEngine
                 if (c is Rigidbody rb && !rb.destroyed && !rb.isKinematic && rb.gameObject.activeInHierarchy) Move(rb, colliders, dt);
 
             var now = new HashSet<(Collider, Collider)>();
-            foreach (var t in colliders)
+            for (int i = 0; i < colliders.Count; i++)
             {
+                Collider t = colliders[i];
                 if (!t.isTrigger) continue;
-                foreach (var o in colliders)
+                for (int j = 0; j < colliders.Count; j++)
                 {
-                    if (o.gameObject == t.gameObject || (o.isTrigger && colliders.IndexOf(o) < colliders.IndexOf(t))) continue;
+                    Collider o = colliders[j];
+                    if (o.gameObject == t.gameObject || (o.isTrigger && j < i)) continue;
                     if (t.GetComponent<Rigidbody>() == null && o.GetComponent<Rigidbody>() == null) continue;
                     if (t.Bounds(Vector3.zero).Overlaps(o.Bounds(Vector3.zero))) now.Add((t, o));
                 }
