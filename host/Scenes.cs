@@ -250,7 +250,9 @@ public static class Scenes
         return p;
     }
 
-    static void Drink(string tag, float x, float z) => Solid("drink " + tag, x, 1.8f, z, 0.3f, 0.3f, 0.3f, tag);
+    /// <summary>A bottle; a second copy is named "drink TAG (1)", as Unity names a duplicate.</summary>
+    static void Drink(string tag, float x, float z, int copy = 0) =>
+        Solid("drink " + tag + (copy > 0 ? " (" + copy + ")" : ""), x, 1.8f, z, 0.3f, 0.3f, 0.3f, tag);
 
     static drunkController Drunk(GameObject on, Player p, float drunkLevel)
     {
@@ -369,8 +371,12 @@ public static class Scenes
         p.money.gameObject.AddComponent<moneyManager>();
         tm.aika = p.clock;
         tm.skybox = new Material { name = "skybox" };
-        Set(tm, "speedMult", 1f);
-        Set(tm, "divider", 600f);
+        // The light's sine repeats every divider / speedMult seconds when divider is 2π² / 1.25, the
+        // same 600 s day as the clock; the offset puts its peak at the clock's noon.
+        float divider = 2f * Mathf.PI * Mathf.PI / 1.25f;
+        Set(tm, "divider", divider);
+        Set(tm, "speedMult", divider / 600f);
+        tm.dayNightOffset = -150f;
         tm.lightMult = 1f;
         PauseMenus(p.menus, out tm.menu, out tm.settingsMenu, out tm.displaySettingsMenu, out tm.menuCanvas, out tm.statsCanvas);
         var essential = Obj("essential");
@@ -380,6 +386,9 @@ public static class Scenes
         meter.dC = dc;
 
         Solid("100€ note", -2f, 1.8f, 0f, 0.3f, 0.3f, 0.3f, "100€");
+        // Second bottles, ahead-left and behind-left, so that buying runs the money out.
+        Drink("150%", -1.7f, 1.7f, 1);
+        Drink("5.5%", -1.7f, -1.7f, 1);
         AddChicken(Obj("chicken", null, 0f, 1f, 30f));
         var npcs = Obj("npcs").AddComponent<npcController>();
         npcs.npcs.Add(Obj("npc1", null, -10f, 1f, 10f));

@@ -294,10 +294,16 @@ public class JobTests : GameTest
         Assert.Equal(0.1f * tm.ft, Get<AudioSource>("birds").volume, 3);
         Host.Wait(4f);
         Assert.NotEmpty(Get<AudioSource>("birds").played);
+        // The light is brightest at the clock's noon and darkest at its midnight.
+        tm.t = 300f;
+        Host.Wait(0.2f);
+        Assert.Contains("aika: 11:59", Host.Labels());
+        Assert.Equal(0.75f, tm.ft, 2);
         tm.t = 599.5f;
         Host.Wait(1f);
         Assert.Equal(1, tm.day);
         Assert.True(tm.t < 1f);
+        Assert.Equal(-1.25f, tm.ft, 2);
     }
 
     [Fact]

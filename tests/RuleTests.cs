@@ -31,19 +31,32 @@ public class RuleTests : GameTest
     [Fact]
     public void APoorPlayerIsToldThePriceOfEitherDrinkAndPaysNothing()
     {
+        // Both "150%" bottles (right, ahead-left) leave nothing for the "5.5%" behind on the right.
         EnterRoadSide();
-        var money = Get<moneyManager>("Rahamäärä");
-        money.money = 100f;
-        Host.Execute("mouse 54 0");
-        Host.Execute("press E");
-        Assert.Contains("dialogue: unohdin että olen köyhä, tarvitsen 500€.", Host.Labels());
-        Host.Execute("mouse 27 0");
-        Host.Execute("press E");
+        Buy("mouse 54 0", "mouse -81 0", "mouse 108 0");
         Assert.Contains("dialogue: unohdin että olen köyhä, tarvitsen 200€.", Host.Labels());
-        Assert.Equal(100f, money.money);
-        Assert.Equal(0f, Get<drunkController>("essential").amount);
+        Assert.Equal(0f, Get<moneyManager>("Rahamäärä").money);
+        Assert.Equal(1.4f, Get<drunkController>("essential").amount, 3);
         Host.Wait(7.6f);
         Assert.DoesNotContain(Host.Labels(), l => l.StartsWith("dialogue"));
+
+        // Both "5.5%" bottles and one "150%" leave too little for the other "150%".
+        SceneManager.LoadScene("roadSide");
+        Host.Frames(2);
+        Buy("mouse 81 0", "mouse -162 0", "mouse 54 0", "mouse 81 0");
+        Assert.Contains("dialogue: unohdin että olen köyhä, tarvitsen 500€.", Host.Labels());
+        Assert.Equal(100f, Get<moneyManager>("Rahamäärä").money);
+        Assert.Equal(1f, Get<drunkController>("essential").amount, 3);
+    }
+
+    /// <summary>Turns to each bottle in turn and presses E at it.</summary>
+    static void Buy(params string[] turns)
+    {
+        foreach (string turn in turns)
+        {
+            Host.Execute(turn);
+            Host.Execute("press E");
+        }
     }
 
     [Fact]
