@@ -96,7 +96,7 @@ public static class Scenes
         mc.mouseSensitivityInput.text = "100";
         mc.graphicsPresetsDropdown = Dropdown("graphicsPresetsDropdown", display.transform, "High Medium Low");
         mc.resolutionDropdown = Dropdown("resolutionDropdown", display.transform,
-            "3840x2160 2560x1440 1920x1080 1650x1050 1600x900 1440x900 1400x1500 1366x768 1360x768 1280x1024 1280x960 1280x800 1280x768 " +
+            "3840x2160 2560x1440 1920x1080 1650x1050 1600x900 1440x900 1400x1050 1366x768 1360x768 1280x1024 1280x960 1280x800 1280x768 " +
             "1280x720 1280x600 1152x864 1024x768 800x600 640x480 640x400 512x384 400x300 320x240 320x200 128x72 64x36");
         mc.resolutionDropdown.value = 2;
         mc.upscaleFilterDropdown = Dropdown("upscaleFilterDropdown", display.transform, "Auto FSR Point Linear");

@@ -146,9 +146,12 @@ public class loadSave : MonoBehaviour
 
     public void saveDisplaySettings()
     {
-        // This throws on empty or non-numeric text, and the parse follows the current culture.
-        // Nothing is saved in that case.
-        settingsData.mouseSens = float.Parse(mC.mouseSensitivityInput.text);
+        // Empty or non-numeric text keeps the previous sensitivity. The parse follows the current
+        // culture, the one loadDisplaySettings writes the text in.
+        if (float.TryParse(mC.mouseSensitivityInput.text, out float mouseSens))
+        {
+            settingsData.mouseSens = mouseSens;
+        }
 
         // Dropdown index 0, 1, 2 maps to "High", "Medium", "Low". Any other index keeps the
         // previous quality string.

@@ -101,11 +101,14 @@ public class menuControls : MonoBehaviour
 
     public void setMouseSensitivity(string mouseSensitivity_)
     {
-        // float.Parse throws on empty or non-numeric text and uses the current culture's decimal
-        // separator.
-        originalMouseSpeed = float.Parse(mouseSensitivityInput.text);
+        // Empty or non-numeric text changes nothing. The text is read in the current culture, the
+        // one loadDisplaySettings writes it in.
+        if (float.TryParse(mouseSensitivityInput.text, out float mouseSensitivity))
+        {
+            originalMouseSpeed = mouseSensitivity;
 
-        playerCam.GetComponent<mouseLook>().mouseSensitivity = originalMouseSpeed;
+            playerCam.GetComponent<mouseLook>().mouseSensitivity = originalMouseSpeed;
+        }
 
     }
     public void displaySettings(string displaySettings)
@@ -188,9 +191,10 @@ public class menuControls : MonoBehaviour
     /// </summary>
     public void setResolution(string setResolution)
     {
+        // The size keeps the current fullscreen mode, whatever changed it last.
+        isChecked = Screen.fullScreen;
         if (resolutionDropdown.value == 0)
         {
-            // isChecked is the fullscreen mode to use, kept in step by setFullscreen.
             Screen.SetResolution(3840, 2160, isChecked);
         }
         if (resolutionDropdown.value == 1)
@@ -217,7 +221,7 @@ public class menuControls : MonoBehaviour
         }
         if (resolutionDropdown.value == 6)
         {
-            Screen.SetResolution(1400, 1500, isChecked);
+            Screen.SetResolution(1400, 1050, isChecked);
         }
         if (resolutionDropdown.value == 7)
         {
@@ -302,8 +306,8 @@ public class menuControls : MonoBehaviour
 
     public void setFullscreen(string setFullScreen)
     {
-        // All three toggles flip together; if one gets out of step, the checkbox, the screen mode
-        // and the next resolution call no longer agree.
+        // All three toggles flip together; if one gets out of step, the checkbox and the screen
+        // mode no longer agree.
         CheckBoxIMG.enabled = !CheckBoxIMG.enabled;
         Screen.fullScreen = !Screen.fullScreen;
         isChecked = !isChecked;

@@ -32,14 +32,14 @@ public class rayCastButtons : MonoBehaviour
 
         if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 10f))
         {
-            if (Input.GetKeyDown(KeyCode.Space))
+            if (Input.GetKeyDown(KeyCode.Space) && hit.collider.gameObject.GetComponent<Rigidbody>() != null)
             {
                 hit.collider.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(-250, 0, 0));
             }
 
             if (hit.collider.CompareTag("Aloita3D"))
             {
-                textMat.SetColor("frontFaceClr", new Color(0, 0, 0, 255));
+                textMat.SetColor("frontFaceClr", new Color(0, 0, 0, 1));
 
                 if (Input.GetMouseButtonDown(0))
                 {
@@ -49,7 +49,7 @@ public class rayCastButtons : MonoBehaviour
             }
             else if (!hit.collider.CompareTag("Aloita3D"))
             {
-                textMat.SetColor("frontFaceClr", new Color(100, 100, 100, 255));
+                textMat.SetColor("frontFaceClr", new Color(100 / 255f, 100 / 255f, 100 / 255f, 1));
             }
         }
     }

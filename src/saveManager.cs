@@ -48,7 +48,7 @@ public static class saveManagerManager
             Directory.CreateDirectory(Application.persistentDataPath + "/zenmeria.penisDentSaves");
         }
 
-        FileStream file = File.Create(Application.persistentDataPath + "/zenmeria.penisDentSaves/" + saveName + ".save");
+        using FileStream file = File.Create(Application.persistentDataPath + "/zenmeria.penisDentSaves/" + saveName + ".save");
 
 
         formatter.Serialize(file, saveData);
@@ -75,9 +75,9 @@ public static class saveManagerManager
             file.Close();
             return save;
         }
-        catch
+        catch (Exception e)
         {
-            Debug.LogErrorFormat("BAM! aint workin", path);
+            Debug.LogErrorFormat("BAM! aint workin {0}: {1}", path, e.Message);
             file.Close();
             return null;
         }

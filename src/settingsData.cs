@@ -25,9 +25,9 @@ public class settingsData
         upscalefiltermode = GameObject.Find("menuControl").GetComponent<menuControls>().upscaleFilterDropdown.value;
         renderScale_ = GameObject.Find("menuControl").GetComponent<menuControls>().renderScaleSlider.value;
 
-        // float.Parse throws FormatException on empty or non-numeric text, and the result depends
-        // on the current culture.
-        mouseSens = float.Parse(GameObject.Find("menuControl").GetComponent<menuControls>().mouseSensitivityInput.text);
+        // Empty or non-numeric text leaves mouseSens at 0. The text is read in the current culture,
+        // the one loadSave writes it in.
+        float.TryParse(GameObject.Find("menuControl").GetComponent<menuControls>().mouseSensitivityInput.text, out mouseSens);
         // Stores the label of the selected preset rather than its index.
         quality = GameObject.Find("menuControl").GetComponent<menuControls>().graphicsPresetsDropdown.options[GameObject.Find("menuControl").GetComponent<menuControls>().graphicsPresetsDropdown.value].text;
 

@@ -15,6 +15,12 @@ public class statsManager : MonoBehaviour
     public TextMeshProUGUI timeTxt,distanceTravelled,timesDied;
 
     public health health_;
+
+    void Start()
+    {
+        lastPosition = player.localPosition;
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -16,8 +16,14 @@ public class JobTests : GameTest
     public void J01_HoveringTheStartTextColoursItAndClickingOpensTheSaveSlots()
     {
         var textMat = Get<rayCastButtons>("menuCam").textMat;
-        Host.Execute("point 10 10");
-        Assert.Equal(100f, textMat.GetColor("frontFaceClr").r);
+        Host.Execute("point 960 540");
+        Assert.Equal(0f, textMat.GetColor("frontFaceClr").r);
+        // Space over the floor, which has no rigidbody, leaves the colour to follow the mouse.
+        Input.mousePosition = new Vector3(10f, 10f, 0f);
+        Input.SetKey(KeyCode.Space, true);
+        Host.Frames(1);
+        Input.SetKey(KeyCode.Space, false);
+        Assert.Equal(100f / 255f, textMat.GetColor("frontFaceClr").r, 3);
         Host.Execute("point 960 540");
         Assert.Equal(0f, textMat.GetColor("frontFaceClr").r);
         Assert.False(Host.FindAny("saveCanvas").activeSelf);
@@ -84,6 +90,19 @@ public class JobTests : GameTest
         Assert.Equal(4, Get<timeManager>("mainLight").day);
         Assert.Equal(3725f, Get<statsManager>("statsCanvas").t, 0);
         Assert.InRange(Get<statsManager>("statsCanvas").totalDistance, 42f, 48f);
+
+        // The other slots keep their play time too.
+        for (int slot = 2; slot <= 4; slot++)
+        {
+            SceneManager.LoadScene("mainMenu");
+            Host.Frames(2);
+            EnterRoadSide(slot);
+            Get<statsManager>("statsCanvas").t = 1000f * slot;
+            Host.Execute("press 4");
+            SceneManager.LoadScene("roadSide");
+            Host.Frames(2);
+            Assert.Equal(1000f * slot, Get<statsManager>("statsCanvas").t, 0);
+        }
     }
 
     [Fact]
@@ -335,6 +354,12 @@ public class JobTests : GameTest
     [Fact]
     public void J16_DisplaySettingsApplyAreSavedComeBackAndRevert()
     {
+        // A size keeps the screen's fullscreen mode.
+        Host.Execute("set resolutionDropdown 6");
+        Host.Execute("call menuControl setResolution");
+        Assert.Equal(new[] { 1400, 1050 }, new[] { Screen.width, Screen.height });
+        Assert.True(Screen.fullScreen);
+
         EnterRoadSide();
         Host.Execute("call menuControl settings");
         Assert.True(Host.FindAny("settingsMenu").activeSelf);
@@ -389,7 +414,7 @@ public class JobTests : GameTest
         Host.Execute("call menuControl loadStats");
         var labels = Host.Labels();
         Assert.Contains(labels, l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^timePlayed: Time played: 00:00:0[2-4]$"));
-        Assert.Contains("distanceTravelled: Distance travelled: 3m", labels);
+        Assert.Contains("distanceTravelled: Distance travelled: 2m", labels);
         Assert.Contains("timesDied: Times died: 03", labels);
         Host.Execute("call menuControl back");
         Assert.DoesNotContain(Host.Labels(), l => l.StartsWith("timesDied"));

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using BayatGames.SaveGameFree;
 using TMPro;
@@ -73,23 +72,25 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void ABadMouseSensitivitySavesNothingAndKeepsThePauseUntilItIsMended()
+    public void ABadMouseSensitivityKeepsTheLastOneAndTheMenuStillCloses()
     {
         EnterRoadSide();
-        Host.Execute("set mouseSensitivityInput abc");
-        Assert.Throws<FormatException>(() => Get<loadSave>("essential").saveDisplaySettings());
-        Host.Execute("press Esc");
-        Host.Execute("press Esc");
-        Assert.Equal(0f, Time.timeScale);
-        Assert.False(Saved("settingsData"));
-
         Host.Execute("set mouseSensitivityInput 75");
+        Host.Execute("press Esc");
+        Host.Execute("press Esc");
+        Host.Execute("set mouseSensitivityInput abc");
+        Host.Execute("press Esc");
         Host.Execute("press Esc");
         Assert.Equal(1f, Time.timeScale);
         SceneManager.LoadScene("roadSide");
         Host.Frames(2);
         Assert.Equal("75", Get<TMP_InputField>("mouseSensitivityInput").text);
         Assert.Equal(75f, Get<mouseLook>("playerCam").mouseSensitivity);
+
+        // Reverting over an empty field brings the saved value back.
+        Host.Execute("set mouseSensitivityInput");
+        Host.Execute("call menuControl revertDisplaySettings");
+        Assert.Equal("75", Get<TMP_InputField>("mouseSensitivityInput").text);
     }
 
     [Fact]
