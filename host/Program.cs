@@ -29,6 +29,7 @@ public static class Host
 
     public static void Start()
     {
+        Engine.ResetClock();
         Scenes.Register();
         SceneManager.LoadScene("mainMenu");
         Frames(2);
