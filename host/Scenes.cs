@@ -444,14 +444,13 @@ public static class Scenes
         clock.aika = p.clock;
         PauseMenus(p.menus, out clock.menu, out clock.settingsMenu, out clock.displaySettingsMenu, out clock.menuCanvas, out clock.statsCanvas);
         // The player arrives drunk: the underworld's drunk level starts at 100 %.
-        var dc = Drunk(p.player, p, 0.5f);
+        Drunk(p.player, p, 0.5f);
         Label("pisteet", p.hud.transform).gameObject.AddComponent<pisteetManageri>();
         Birds(null);
         var chicken = GameObject.CreatePrefab("chicken");
         AddChicken(chicken);
         var spawner = Obj("chickenSpawner").AddComponent<spawn>();
         spawner.spawnableChicken = chicken;
-        Set(spawner, "dC", dc);
         Obj("spawnManager").AddComponent<spawnManager>();
         Essential(Obj("essential"), p, null);
     }

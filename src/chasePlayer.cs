@@ -57,7 +57,7 @@ public class chasePlayer : MonoBehaviour
     }
     void OnTriggerExit(Collider other) 
     {
-    if (isClosePlayer) 
+    if (isClosePlayer && other.gameObject.CompareTag("player")) 
         {
             isClosePlayer = false;
         }        

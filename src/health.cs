@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Health starts at 100. A rounded value of exactly 0 counts a death and refills health.
+/// Health starts at 100. A rounded value of 0 or below counts a death and refills health.
 /// </summary>
 public class health : MonoBehaviour
 {
@@ -22,9 +22,8 @@ public class health : MonoBehaviour
     }
     void Update()
     {
-        // Only a rounded 0 counts as a death, so damage of 5 from 100 hits it, but health driven
-        // negative skips it.
-        if (Mathf.RoundToInt(healthF) == 0)
+        // A rounded 0 or below counts as a death, so health driven negative counts too.
+        if (Mathf.RoundToInt(healthF) <= 0)
         {
             deaths += 1;
             healthF = 100f;

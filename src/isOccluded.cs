@@ -18,8 +18,9 @@ public class isOccluded : MonoBehaviour
         if (!occluadableObject.GetComponent<Renderer>().isVisible)
         {
             Destroy(occluadableObject);
+            // The target is gone, so the checks end here.
+            yield break;
         }
-        // Once the target is destroyed, the next check throws on the missing object.
         StartCoroutine(timer(0.5f));
     }
     public GameObject playerCam;

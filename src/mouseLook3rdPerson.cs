@@ -72,7 +72,7 @@ public class mouseLook3rdPerson : MonoBehaviour
             addYMult = 2;
         }
 
-        if (!Input.GetKey(KeyCode.D) || !Input.GetKey(KeyCode.A))
+        if (!Input.GetKey(KeyCode.D) && !Input.GetKey(KeyCode.A))
         {
             lookAtC.roll = Mathf.SmoothStep(lookAtC.roll, 0, (speed_ - dC.drunkLevel) + 0.05f);
         }
@@ -121,7 +121,7 @@ public class mouseLook3rdPerson : MonoBehaviour
 
     IEnumerator rumble()
     {
-        addY = Mathf.SmoothStep(-1, 1, r + Mathf.PingPong(Time.time * 25, 1)) * Mathf.Round((carController0.carSpeed / carController0.maxSpeed)/100) * 0.01f*addYMult;
+        addY = Mathf.SmoothStep(-1, 1, r + Mathf.PingPong(Time.time * 25, 1)) * (Mathf.Round(carController0.carSpeed / carController0.maxSpeed * 100) / 100) * 0.01f*addYMult;
         yield return new WaitForSeconds(0.1f);
         StartCoroutine("rumble");
     }

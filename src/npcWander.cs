@@ -19,10 +19,10 @@ public class npcWander : MonoBehaviour
 
 
         StartCoroutine("refresh");
-        // A random initial pause of 15 to 30 seconds, so agents do not all set off together.
-        StartCoroutine(waitStill(Random.Range(15f, 30f)));
 
         navmesh.isStopped = false;
+        // A random initial pause of 15 to 30 seconds, so agents do not all set off together.
+        StartCoroutine(waitStill(Random.Range(15f, 30f)));
 
         navmesh.SetDestination(wanderLocationNew);
     }
@@ -30,9 +30,8 @@ public class npcWander : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Exact Vector3 equality rarely holds on a NavMesh, and while it does, a new wait
-        // coroutine starts every frame.
-        if(transform.position == wanderLocationNew)
+        // Within 0.05 of the target counts as arrived, and no new wait starts while one runs.
+        if(!navmesh.isStopped && Vector3.Distance(transform.position, wanderLocationNew) < 0.05f)
         {
             StartCoroutine(waitStill(Random.Range(15f, 30f)));
         }
@@ -51,7 +50,7 @@ public class npcWander : MonoBehaviour
     {
         navmesh.isStopped = true;
         yield return new WaitForSeconds(waitTime);
-        // A small nudge off the target point so the equality check in Update stops firing.
+        // A small nudge off the target point so the arrival check in Update stops firing.
         transform.position = new Vector3(transform.position.x + 0.05f, transform.position.y + 0.05f, transform.position.z + 0.05f);
         navmesh.isStopped = false;
         navmesh.SetDestination(wanderLocationNew);

@@ -207,9 +207,9 @@ public class rayCast : MonoBehaviour
                         else
                         {
                             dController.amount += 0.7f;
+                            StartCoroutine(dController.drunkTimer(0.02f, 0.02f));
+                            Destroy(hit.collider.gameObject);
                         }
-                        StartCoroutine(dController.drunkTimer(0.02f, 0.02f));
-                        Destroy(hit.collider.gameObject);
                     }
                 }
 
@@ -248,9 +248,9 @@ public class rayCast : MonoBehaviour
                         else
                         {
                             dController.amount += 0.3f;
+                            StartCoroutine(dController.drunkTimer(0.02f, 0.02f));
+                            Destroy(hit.collider.gameObject);
                         }
-                        StartCoroutine(dController.drunkTimer(0.02f, 0.02f));
-                        Destroy(hit.collider.gameObject);
                     }
                 }
 
@@ -272,14 +272,13 @@ public class rayCast : MonoBehaviour
             }
             else
             {
-                punchHand.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+                punchHand.localRotation = Quaternion.identity;
             }
-
-            if (isCrosshairActive)
-            {
-                CrosshairChange(false);
-                doOnce = false;
-            }
+        }
+        else if (isCrosshairActive)
+        {
+            CrosshairChange(false);
+            doOnce = false;
         }
     }
 

@@ -13,8 +13,8 @@ public class spawn : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine("spawnTimer");
         dC = GameObject.Find("player").GetComponent<drunkController>();
+        StartCoroutine("spawnTimer");
     }
 
     // Update is called once per frame

@@ -93,12 +93,12 @@ public class timeManager : MonoBehaviour
         }
 
 
-        if (Input.GetKeyDown(KeyCode.Plus) && !isSlowed)
+        if (Input.GetKeyDown(KeyCode.Plus) && !isSlowed && Time.timeScale != 0f)
         {
             isSlowed = true;
             Time.timeScale = .5f;
         }
-        else if (Input.GetKeyDown(KeyCode.J) && isSlowed)
+        else if (Input.GetKeyDown(KeyCode.J) && isSlowed && Time.timeScale != 0f)
         {
             Time.timeScale = 1f;
             isSlowed = false;
@@ -106,7 +106,7 @@ public class timeManager : MonoBehaviour
         
         // enabled_ starts true, so the first O press runs the game at 40x and the next press
         // restores it.
-        if (Input.GetKeyDown(KeyCode.O))
+        if (Input.GetKeyDown(KeyCode.O) && Time.timeScale != 0f)
         {
             enabled_ = !enabled_;
             if (enabled_)

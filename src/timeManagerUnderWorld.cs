@@ -67,18 +67,18 @@ public class timeManagerUnderWorld : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyDown(KeyCode.Plus) && !isSlowed)
+        if (Input.GetKeyDown(KeyCode.Plus) && !isSlowed && Time.timeScale != 0f)
         {
             isSlowed = true;
             Time.timeScale = .5f;
         }
-        else if (Input.GetKeyDown(KeyCode.J) && isSlowed)
+        else if (Input.GetKeyDown(KeyCode.J) && isSlowed && Time.timeScale != 0f)
         {
             Time.timeScale = 1f;
             isSlowed = false;
         }
         
-         if (Input.GetKeyDown(KeyCode.O))
+         if (Input.GetKeyDown(KeyCode.O) && Time.timeScale != 0f)
         {
             enabled_ = !enabled_;
             if (enabled_)

@@ -175,6 +175,8 @@ public class JobTests : GameTest
         Assert.Equal(0f, dc.drunkLevel);
         Host.Wait(1f);
         Assert.True(dc.drunkLevel > 0.001f);
+        // One effect runs for each drink bought.
+        Assert.InRange(dc.percent, 0.03f, 0.07f);
     }
 
     [Fact]
@@ -445,7 +447,10 @@ public class JobTests : GameTest
         Assert.Equal(npc.wanderLocationNew, npc.GetComponent<NavMeshAgent>().destination);
         Assert.NotEqual(npc.wanderLocationStart, npc.wanderLocationNew);
         float gap = Vector3.Distance(npc.transform.position, npc.wanderLocationNew);
-        Host.Wait(1f);
+        // Each NPC stands still for its first 15 to 30 s, then walks.
+        Host.Wait(14.5f);
+        Assert.Equal(gap, Vector3.Distance(npc.transform.position, npc.wanderLocationNew), 3);
+        Host.Wait(16f);
         Assert.True(Vector3.Distance(npc.transform.position, npc.wanderLocationNew) < gap - 1f);
     }
 

@@ -25,10 +25,17 @@ public class RuleTests : GameTest
         Host.Frames(1);
         Assert.Equal(1, hp.deaths);
         Assert.Equal(100f, hp.healthF);
+        // A hit that drives health below 0 is a death too.
+        Host.Wait(0.55f);
+        hp.healthF = 20f;
+        hp.takeDmg(30f);
+        Host.Frames(1);
+        Assert.Equal(2, hp.deaths);
+        Assert.Equal(100f, hp.healthF);
     }
 
     [Fact]
-    public void APoorPlayerIsToldThePriceOfEitherDrinkAndPaysNothing()
+    public void APoorPlayerIsToldThePriceOfEitherDrinkAndTheDrinkStays()
     {
         // Both "150%" bottles (right, ahead-left) leave nothing for the "5.5%" behind on the right.
         EnterRoadSide();
@@ -36,6 +43,7 @@ public class RuleTests : GameTest
         Assert.Contains("dialogue: unohdin että olen köyhä, tarvitsen 200€.", Host.Labels());
         Assert.Equal(0f, Get<moneyManager>("Rahamäärä").money);
         Assert.Equal(1.4f, Get<drunkController>("essential").amount, 3);
+        Assert.NotNull(GameObject.Find("drink 5.5%"));
         Host.Wait(7.6f);
         Assert.DoesNotContain(Host.Labels(), l => l.StartsWith("dialogue"));
 
@@ -46,6 +54,7 @@ public class RuleTests : GameTest
         Assert.Contains("dialogue: unohdin että olen köyhä, tarvitsen 500€.", Host.Labels());
         Assert.Equal(100f, Get<moneyManager>("Rahamäärä").money);
         Assert.Equal(1f, Get<drunkController>("essential").amount, 3);
+        Assert.NotNull(GameObject.Find("drink 150%"));
     }
 
     /// <summary>Turns to each bottle in turn and presses E at it.</summary>
